@@ -31,8 +31,8 @@ namespace UnityEngine {
 		{
 			var keys = new Dictionary<string, string>();
 			foreach (string line in File.Exists(FileName) ? File.ReadAllLines(FileName) : new string[0])
-				if (line.Contains('='))
-					keys[line.Split('=', 2)[0]] = line.Split('=', 2)[1];
+				if (line.Split('=', 2) is [string key, string value])
+					keys[key] = value;
 			return keys;
 		}
 
