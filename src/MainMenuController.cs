@@ -148,7 +148,7 @@ public class MainMenuController : MonoBehaviour {
 
 		CreateProfileWindow.SetActive(false);
 
-		Get_ProfileData();
+		init_Profile();
 
 	}
 

@@ -55,6 +55,9 @@ public class MenuTests {
 	public void ProfileFormSavesShowsAndHandsOnTheName()
 	{
 		var menu = Open();
+		// Saving no name keeps the placeholder, which is no profile yet.
+		Run(menu, "CreateProfileBtnclick", "Set_ProfileData");
+		Assert.True(menu.CreateProfileBtn.activeSelf && !menu.ProfileDisplayWindow.activeSelf);
 		Assert.Contains(" CreateProfileWindow", Run(menu, "CreateProfileBtnclick"));
 		Run(menu, "NameInput Ann", "Gender_Female on", "Set_ProfileData");
 		Assert.True(!menu.CreateProfileWindow.activeSelf && menu.ProfileDisplayWindow.activeSelf && PlayerPrefs.GetInt("Gender") == 1);
