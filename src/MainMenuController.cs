@@ -133,10 +133,6 @@ public class MainMenuController : MonoBehaviour {
 		{
 			PlayerPrefs.SetString("PlayerName",NameInput.GetComponent<InputField>().text);
 		}
-		else
-		{
-			
-		}
 
 		// If neither toggle is on, the stored gender stays as it was.
 		if(Gender_Male.isOn)
